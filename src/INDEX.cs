@@ -1,0 +1,4 @@
+public struct INDEX {
+	public int i;
+	public int j;
+}
