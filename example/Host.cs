@@ -15,6 +15,11 @@ public static class Host
 {
     static void Main(string[] args)
     {
+        if (args.Length > 0)
+        {
+            RunStrUtils(args[0]);
+            return;
+        }
         RegisterScenes();
         SceneManager.LoadScene("StartScene");
         Engine.RunFrames(60);
@@ -28,6 +33,13 @@ public static class Host
                 Console.WriteLine(Command(line));
             }
         }
+    }
+
+    /// <summary>A scene holding one GameObject with StrUtils, whose word file is the given file, for one frame.</summary>
+    public static void RunStrUtils(string wordFile)
+    {
+        new GameObject("StrUtils").AddComponent<StrUtils>().texAsset = new TextAsset(File.ReadAllText(wordFile));
+        Engine.RunFrames(1);
     }
 
     public static void RegisterScenes()

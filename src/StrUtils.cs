@@ -11,6 +11,7 @@ public class StrUtils : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        WriteToFile(FilteredStr(ListOfWords(ReadAllLines(texAsset))), "levels.txt");
         Debug.Log("Finished.");
     }
 

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -33,5 +34,24 @@ public class GameTests
         Assert.Equal(new[] { 3, 3, 3, 4 }, Host.GridRows().Select(row => row.Length));
         Assert.All(Host.GridRows(), row => Assert.All(row, cell => Assert.Equal("", cell)));
         Assert.Equal("arst", Letters(Host.WheelLetters()));
+    }
+
+    [Fact]
+    public void StrUtilsAppendsAnagramGroupsOfItsWordFile()
+    {
+        string folder = Directory.CreateTempSubdirectory().FullName;
+        string start = Directory.GetCurrentDirectory();
+        File.WriteAllText(Path.Combine(folder, "words.txt"), "Tea\ncat\neat\nate\n");
+        Directory.SetCurrentDirectory(folder);
+        try
+        {
+            Host.RunStrUtils("words.txt");
+            Assert.Equal(new[] { "tea,eat,ate", "cat" }, File.ReadAllLines("levels.txt"));
+        }
+        finally
+        {
+            Directory.SetCurrentDirectory(start);
+            Directory.Delete(folder, true);
+        }
     }
 }
