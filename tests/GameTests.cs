@@ -1,6 +1,9 @@
+using System;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -34,6 +37,157 @@ public class GameTests
         Assert.Equal(new[] { 3, 3, 3, 4 }, Host.GridRows().Select(row => row.Length));
         Assert.All(Host.GridRows(), row => Assert.All(row, cell => Assert.Equal("", cell)));
         Assert.Equal("arst", Letters(Host.WheelLetters()));
+    }
+
+    static string Output(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    static void FinishLevel1()
+    {
+        Host.Command("PlayOnClick");
+        foreach (string word in new[] { "art", "rat", "tar", "star" })
+        {
+            Host.Command("drag " + word);
+        }
+    }
+
+    [Fact]
+    public void GuideOnClickShowsTheGame()
+    {
+        Host.Command("PlayOnClick");
+        Host.Command("GuideOnClick");
+        Assert.False(GameController.Inst.canvasGuide.activeSelf);
+        Assert.True(GameController.Inst.myCanvas.activeSelf);
+    }
+
+    [Fact]
+    public void TracingAWordFillsItsRowAndAWrongOrRepeatedWordChangesNothing()
+    {
+        Host.Command("PlayOnClick");
+        Host.Command("drag rat");
+        string[][] grid = Host.GridRows();
+        Assert.Equal(new[] { "r", "a", "t" }, grid[1]);
+        Assert.All(grid[0], cell => Assert.Equal("", cell));
+        Assert.DoesNotContain("Sound: found", Output(() => Host.Command("drag tsar")));
+        Assert.DoesNotContain("Sound: found", Output(() => Host.Command("drag rat")));
+        Assert.Equal(grid, Host.GridRows());
+    }
+
+    [Fact]
+    public void TheLastWordShowsSuccessSavesTheNextLevelAndShowsAnAd()
+    {
+        string output = Output(FinishLevel1);
+        GameController gc = GameController.Inst;
+        string[] cheers = (string[])typeof(GameController).GetField("cheerStrs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gc);
+        Assert.True(gc.canvasGS.activeSelf);
+        Assert.Contains(gc.textCheer.text, cheers);
+        Assert.Equal("Level 1", gc.textLevelGS.text);
+        Assert.Equal(1, Common.GetIntVal(Common.CURR_LEVEl));
+        Assert.Contains("Ad shown: video", output);
+    }
+
+    [Fact]
+    public void HintShowsTheNextLetterOfTheShortestUnfoundWordWhileHintsLast()
+    {
+        Host.Command("PlayOnClick");
+        Host.Command("HintOnClick");
+        Assert.Equal("4", GameController.Inst.txtNumHint.text);
+        Assert.Equal(new[] { "a", "", "" }, Host.GridRows()[0]);
+        Host.Command("HintOnClick");
+        Host.Command("HintOnClick");
+        Host.Command("HintOnClick");
+        Assert.Equal(new[] { "r", "", "" }, Host.GridRows()[1]);
+        Assert.Equal(1, Common.GetIntVal(Common.CURR_HINTS));
+        Host.Command("HintOnClick");
+        string[][] grid = Host.GridRows();
+        Host.Command("HintOnClick");
+        Assert.Equal("0", GameController.Inst.txtNumHint.text);
+        Assert.Equal(grid, Host.GridRows());
+    }
+
+    [Fact]
+    public void AFinishedVideoAddsTheBonusHintsAndASkippedOneNone()
+    {
+        Host.Command("PlayOnClick");
+        Host.Command("MoreHintsOnClick");
+        int hints = 5 + Common.BONUS_HINTS;
+        Assert.Equal(hints.ToString(), GameController.Inst.txtNumHint.text);
+        Assert.Equal(hints, Common.GetIntVal(Common.CURR_HINTS));
+        Advertisement.nextResult = ShowResult.Skipped;
+        Host.Command("HintPlusOnClick");
+        Assert.Equal(hints, Common.GetIntVal(Common.CURR_HINTS));
+    }
+
+    [Fact]
+    public void SwapLetterKeepsTheWheelPlacesAndTouchWorksAfter()
+    {
+        Host.Command("PlayOnClick");
+        Func<string[]> places = () => Host.WheelLetters().Select(l => Camera.main.WorldToScreenPoint(l.transform.position))
+            .Select(p => Math.Round(p.x) + "," + Math.Round(p.y)).OrderBy(p => p).ToArray();
+        string[] before = places();
+        Host.Command("SwapLetter");
+        Assert.Equal(before, places());
+        Host.Command("drag star");
+        Assert.Equal(new[] { "s", "t", "a", "r" }, Host.GridRows()[3]);
+    }
+
+    [Fact]
+    public void NextOnClickLoadsTheSavedLevel()
+    {
+        FinishLevel1();
+        Host.Command("NextOnClick");
+        Assert.Equal("Level 2", GameController.Inst.txtComplete.text);
+        Assert.Equal(3, Host.GridRows().Length);
+        Assert.Equal("aet", Letters(Host.WheelLetters()));
+    }
+
+    [Fact]
+    public void HomeOnClickLoadsTheStartScene()
+    {
+        Host.Command("PlayOnClick");
+        Host.Command("HomeOnClick");
+        Assert.True(GameController.Inst == null);
+        Assert.Single(Object.FindObjectsOfType<StartController>());
+    }
+
+    [Fact]
+    public void RateOnClickOpensTheStorePage()
+    {
+        Host.Command("PlayOnClick");
+        string output = Output(() => Host.Command("RateOnClick"));
+        Assert.Contains("OpenURL: market://details?id=" + Application.identifier, output);
+    }
+
+    [Fact]
+    public void ASavedLevelPastTheLastStartsAtLevel1()
+    {
+        Common.SetIntVal(Common.CURR_LEVEl, Common.MAX_LEVEL);
+        Host.Command("PlayOnClick");
+        Assert.Equal("Level 1", GameController.Inst.txtComplete.text);
+        Assert.Equal(0, Common.GetIntVal(Common.CURR_LEVEl));
+    }
+
+    [Fact]
+    public void ASecondLaunchShowsNoGuideAndKeepsTheSavedHints()
+    {
+        Common.SetIntVal(Common.GAME_BEGAN, 1);
+        Common.SetIntVal(Common.CURR_HINTS, 2);
+        Host.Command("PlayOnClick");
+        Assert.False(GameController.Inst.canvasGuide.activeSelf);
+        Assert.Equal("2", GameController.Inst.txtNumHint.text);
     }
 
     [Fact]
