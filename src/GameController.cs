@@ -395,8 +395,9 @@ public class GameController : MonoBehaviour {
 			lineRenderer.startColor = new Color (0, 255, 0);
 			lineRenderer.endColor = new Color (0, 255, 0);
 			StartCoroutine (ResetLineRenderer (waitTime));
-			// A found word's letters stay highlighted until CheckFinish clears them after the same
-			// delay as the line reset.
+			// A found word's letters stay highlighted, and touch stays closed, until CheckFinish
+			// clears them after the same delay as the line reset.
+			touchAllowed = false;
 			StartCoroutine (CheckFinish(waitTime));
 			List<GameObject> lst = showLetterLst [index];
 			float wT = 0f;
@@ -659,9 +660,6 @@ public class GameController : MonoBehaviour {
 				}
 			}
 		}
-		// This runs on every call, even when a completed word has just set touchAllowed to false,
-		// and so reopens input before CheckFinish runs.
-		touchAllowed = true;
 	}
 
 	void ReplaceSprite(int index){

@@ -55,6 +55,18 @@ public class GameTests
         return output.ToString();
     }
 
+    /// <summary>Presses on a wheel letter right away, holds it past the 0.3 s check and releases; returns the fill text before the release.</summary>
+    static string HoldOnLetter(string letter)
+    {
+        GameObject held = Host.WheelLetters().First(l => l.name == letter);
+        Engine.SetMouse(Camera.main.WorldToScreenPoint(held.transform.position), true);
+        Engine.RunFrames(30);
+        string fill = GameController.Inst.textFill.text ?? "";
+        Engine.SetMouse(Input.mousePosition, false);
+        Engine.RunFrames(1);
+        return fill;
+    }
+
     static void FinishLevel1()
     {
         Host.Command("PlayOnClick");
@@ -84,6 +96,8 @@ public class GameTests
         Assert.DoesNotContain("Sound: found", Output(() => Host.Command("drag tsar")));
         Assert.DoesNotContain("Sound: found", Output(() => Host.Command("drag rat")));
         Assert.Equal(grid, Host.GridRows());
+        Host.Drag("art");
+        Assert.Equal("", HoldOnLetter("s"));
     }
 
     [Fact]
@@ -107,7 +121,8 @@ public class GameTests
         Assert.Equal("4", GameController.Inst.txtNumHint.text);
         Assert.Equal(new[] { "a", "", "" }, Host.GridRows()[0]);
         Host.Command("HintOnClick");
-        Host.Command("HintOnClick");
+        GameController.Inst.HintOnClick();
+        Assert.Equal("", HoldOnLetter("s"));
         Host.Command("HintOnClick");
         Assert.Equal(new[] { "r", "", "" }, Host.GridRows()[1]);
         Assert.Equal(1, Common.GetIntVal(Common.CURR_HINTS));
