@@ -6,7 +6,7 @@ public class Common {
 	// Keys of the saved values.
 	public const string GAME_BEGAN = "GAME_BEGAN";
 	public const string CURR_HINTS = "CURR_HINTS";
-	public const string CURR_LEVEl = "CURR_LEVEL";
+	public const string CURR_LEVEL = "CURR_LEVEL";
 
 	// The number of lines in levels.txt.
 	public const int MAX_LEVEL = 5;

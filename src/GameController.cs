@@ -113,17 +113,17 @@ public class GameController : MonoBehaviour {
 			canvasGuide.gameObject.SetActive (true);
 		}
 
-		int CURR_LEVEl = Common.GetIntVal (Common.CURR_LEVEl);
+		int currLevel = Common.GetIntVal (Common.CURR_LEVEL);
 		// A saved level at or past MAX_LEVEL wraps to 0 and is saved, so the level file is never
 		// indexed past its last line.
-		if (CURR_LEVEl >= Common.MAX_LEVEL) {
-			CURR_LEVEl = 0;
-			Common.SetIntVal (Common.CURR_LEVEl, CURR_LEVEl);
+		if (currLevel >= Common.MAX_LEVEL) {
+			currLevel = 0;
+			Common.SetIntVal (Common.CURR_LEVEL, currLevel);
 		}
-		float percent = Mathf.Round (((float)(CURR_LEVEl + 1) / Common.MAX_LEVEL) * 100f);
-		UpdateText (txtComplete, "Level " + (CURR_LEVEl+1).ToString( ));
+		float percent = Mathf.Round (((float)(currLevel + 1) / Common.MAX_LEVEL) * 100f);
+		UpdateText (txtComplete, "Level " + (currLevel+1).ToString( ));
 					
-		string fullModelStr = ReadAllLines (texAsset, CURR_LEVEl);
+		string fullModelStr = ReadAllLines (texAsset, currLevel);
 		// Each line of the level file is a comma-separated list of the words of that level.
 		string[] keyArr = fullModelStr.Split (',');
 
@@ -462,9 +462,9 @@ public class GameController : MonoBehaviour {
 	IEnumerator GameSuccess(float waitTime){
 		yield return new WaitForSeconds (waitTime);
 		// The next level is saved here; Start wraps it back to 0 once it reaches MAX_LEVEL.
-		int nextLevel = Common.GetIntVal (Common.CURR_LEVEl) + 1;
+		int nextLevel = Common.GetIntVal (Common.CURR_LEVEL) + 1;
 		canvasGS.gameObject.SetActive (true);
-		Common.SetIntVal (Common.CURR_LEVEl, nextLevel);
+		Common.SetIntVal (Common.CURR_LEVEL, nextLevel);
 		int cheerId = RndInt (0, cheerStrs.Length);
 		UpdateText (textCheer, cheerStrs [cheerId]);
 		UpdateText (textLevelGS, "Level " + nextLevel.ToString());

@@ -109,7 +109,7 @@ public class GameTests
         Assert.True(gc.canvasGS.activeSelf);
         Assert.Contains(gc.textCheer.text, cheers);
         Assert.Equal("Level 1", gc.textLevelGS.text);
-        Assert.Equal(1, Common.GetIntVal(Common.CURR_LEVEl));
+        Assert.Equal(1, Common.GetIntVal(Common.CURR_LEVEL));
         Assert.Contains("Ad shown: video", output);
     }
 
@@ -189,10 +189,10 @@ public class GameTests
     [Fact]
     public void ASavedLevelPastTheLastStartsAtLevel1()
     {
-        Common.SetIntVal(Common.CURR_LEVEl, Common.MAX_LEVEL);
+        Common.SetIntVal(Common.CURR_LEVEL, Common.MAX_LEVEL);
         Host.Command("PlayOnClick");
         Assert.Equal("Level 1", GameController.Inst.txtComplete.text);
-        Assert.Equal(0, Common.GetIntVal(Common.CURR_LEVEl));
+        Assert.Equal(0, Common.GetIntVal(Common.CURR_LEVEL));
     }
 
     [Fact]
