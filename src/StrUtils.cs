@@ -288,21 +288,21 @@ public class StrUtils : MonoBehaviour
 
         for (int i = 0; i < length - 1; i++)
         {
-            int max = i;
+            int min = i;
 
             for (int j = i + 1; j < length; j++)
             {
-                if (lst[max] > lst[j])
+                if (lst[min] > lst[j])
                 {
-                    max = j;
+                    min = j;
                 }
             }
 
-            if (max != i)
+            if (min != i)
             {
-                char tempMax = lst[max];
-                lst[max] = lst[i];
-                lst[i] = tempMax;
+                char tempMin = lst[min];
+                lst[min] = lst[i];
+                lst[i] = tempMin;
             }
         }
     }
