@@ -120,7 +120,6 @@ public class GameController : MonoBehaviour {
 			currLevel = 0;
 			Common.SetIntVal (Common.CURR_LEVEL, currLevel);
 		}
-		float percent = Mathf.Round (((float)(currLevel + 1) / Common.MAX_LEVEL) * 100f);
 		UpdateText (txtComplete, "Level " + (currLevel+1).ToString( ));
 					
 		string fullModelStr = ReadAllLines (texAsset, currLevel);
@@ -400,8 +399,6 @@ public class GameController : MonoBehaviour {
 			touchAllowed = false;
 			StartCoroutine (CheckFinish(waitTime));
 			List<GameObject> lst = showLetterLst [index];
-			float wT = 0f;
-			float dWT = .02f;
 			string s = keyLst [index];
 			for (int i = 0; i < s.Length; i++) {
 				lst [i].GetComponentInChildren<TextMeshPro> ().text = s [i].ToString();
@@ -419,7 +416,7 @@ public class GameController : MonoBehaviour {
 	}
 
 	void InstALetter(Vector2 pos, float _designWidth, string _letterStr, int zOrder){
-		GameObject go = InstGO (letterShowPrefab, pos, _designWidth, _letterStr, zOrder);
+		InstGO (letterShowPrefab, pos, _designWidth, _letterStr, zOrder);
 	}
 
 	/// <summary>

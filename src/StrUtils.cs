@@ -199,11 +199,6 @@ public class StrUtils : MonoBehaviour
     /// </summary>
     List<string> FilteredStr2(List<string> lst0, List<string> lst1, int min_length)
     {
-        List<string> tempLst = new List<string>();
-
-        int num = lst1.Count;
-        int collector = 0;
-
         for(int j = 0; j < lst0.Count; ++j)
         {
             string tmpStr_0 = string.Empty;

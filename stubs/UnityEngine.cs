@@ -332,7 +332,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Round(float f) => (float)Math.Round(f);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
     }
