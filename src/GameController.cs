@@ -333,7 +333,7 @@ public class GameController : MonoBehaviour {
 	}
 
 	string RndLetter(){
-		int index = UnityEngine.Random.Range (0, 26);
+		int index = UnityEngine.Random.Range (0, alphabet.Length);
 		return alphabet [index];
 	}
 
@@ -540,14 +540,14 @@ public class GameController : MonoBehaviour {
 	void InstEmpyCircle(Vector2 _centerPos, float _D){
 		GameObject circleEmptyGO = Instantiate (circleEmptyPrefab, _centerPos, Quaternion.identity);
 		float item_scale = _D / circleEmptyGO.GetComponent<SpriteRenderer> ().sprite.rect.width;
-		circleEmptyGO.transform.localScale = new Vector2 (item_scale, item_scale);;
+		circleEmptyGO.transform.localScale = new Vector2 (item_scale, item_scale);
 	}
 
 	void TouchSound(){
 		Common.TouchSound ();
 	}
 
-   void DrawLineRenderer(){
+	void DrawLineRenderer(){
 		if (touchIndexLst.Count > 0) {
 			// One point per touched letter plus a trailing point at the pointer.
 			int countIndex = touchIndexLst.Count + 1; // Count + (currMousepos)
